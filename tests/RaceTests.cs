@@ -7,7 +7,6 @@ public class RaceTests {
 	static GameObject Race(int ship){
 		Play.Start("click - Create New -", "type Ann", "key Return");
 		Globals.medals[0] = 2;
-		Globals.QLevel = 0;
 		Play.Run("click Start Racing", ship == 1 ? "click >" : "wait 1", "wait 60", "click Select Ship", "click 426 311");
 		return Play.Find("Ship");
 	}
@@ -35,6 +34,26 @@ public class RaceTests {
 		Assert.Equal(0.04f, (float)cam.GetComponent<EdgeDetectEffect>().material.properties["_Treshold"], 4);
 		// 600 rpm turns the wheel 144 degrees in the 50 frames of a second.
 		Assert.Equal(144, Play.Find("Wheel").transform.eulerAngles.z, 1);
+	}
+
+	[Fact]
+	public void PlayerAxesDriveTheShipAndGripHoldsOnlyWhileTouching(){
+		GameObject ship = Race(0);
+		WheelCollider wheel = ship.GetComponent<Ship>().col[0];
+		Play.Run("axis Vertical 1", "wait 25");
+		Assert.InRange(ship.rigidbody.velocity.z, 2, 8);
+		Play.Run("axis Horizontal 1", "wait 10", "axis Horizontal 0");
+		Assert.InRange(ship.transform.eulerAngles.y, 10, 20);
+
+		Assert.Equal(0.015f, wheel.sidewaysFriction.stiffness, 3);
+		for(int i = 0; i < 40; i++){
+			ship.SendMessage("OnCollisionStay", Contact(ship, Vector3.zero, Vector3.up));
+			Play.Run("wait 1");
+		}
+		Assert.InRange(wheel.sidewaysFriction.stiffness, 0.1f, 0.27f);
+		Assert.Equal(wheel.sidewaysFriction.stiffness, wheel.forwardFriction.stiffness);
+		Play.Run("wait 40");
+		Assert.Equal(0.015f, wheel.forwardFriction.stiffness, 3);
 	}
 
 	[Fact]

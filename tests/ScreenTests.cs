@@ -23,11 +23,13 @@ public class ScreenTests {
 		Assert.Equal("Menu_Free", Engine.loadedLevelName);
 		Assert.Equal("Ann", PlayerPrefs.GetString("profile0"));
 
-		// The profile lasts to the next run, and picking it loads its medals.
+		// The profile lasts to the next run, and picking it loads its medals and quality.
 		PlayerPrefs.SetString("p0medals", "3,2,1");
+		PlayerPrefs.SetInt("p0quality", 3);
 		Program.Start();
 		Play.Run("click Ann");
 		Assert.Equal("Menu_Free", Engine.loadedLevelName);
+		Assert.Equal(3, Globals.QLevel);
 		Assert.Equal(new[] { 3, 2, 1, 0 }, Globals.medals[0..4]);
 		Assert.Equal(16, Globals.medals.Length);
 
@@ -73,8 +75,6 @@ public class ScreenTests {
 		NewProfile("1,1,1,1,1,1,1,1,1,1,1,1,1,1,1,1");
 		Directory.CreateDirectory("Assets/Resources/replays/" + Globals.mapNames[today].Substring(0, 2));
 		File.WriteAllText("Assets/Resources/replays/" + Globals.mapNames[today].Substring(0, 2) + "/silver.txt", "<replay>\n<name>Silver</name>\n<time>01:02:300</time>\n<data>\n0 0 0;0 0 0 1;0 0 0;0;0\n</data>\n</replay>\n");
-		Globals.QLevel = 1;
-
 		Play.Run("click Track of the day");
 		Assert.Equal(today, Globals.CurrentLevel);
 		Assert.Equal(2, Globals.RacingVsMedal);
@@ -130,7 +130,6 @@ public class ScreenTests {
 	public void TrackSelectShowsImageMedalsAndLocksAndLoadsTheRace(){
 		NewProfile("2,0,0,0");
 		File.Copy("Assets/Resources/Trackimages/0.png", "Assets/Resources/Trackimages/E1.png");
-		Globals.QLevel = 3;
 		Play.Run("click Start Racing", "click Select Ship", "move 426 311");
 		Assert.True(Shows("E1"));
 		Assert.True(Shows("silver"));
@@ -146,6 +145,16 @@ public class ScreenTests {
 		Play.Run("click Select Ship", "click 456 311");
 		Assert.Equal(1, Globals.CurrentLevel);
 		Assert.Equal("E2 - NaeZ", Engine.loadedLevelName);
-		Assert.Equal(QualityLevel.Simple, QualitySettings.currentLevel);
+		// A quality never chosen acts as the Options screen shows it: the first, best level.
+		Assert.Equal(QualityLevel.Fantastic, QualitySettings.currentLevel);
+	}
+
+	[Fact]
+	public void HardTracksNeedTheirMedalOnEveryTrackBefore(){
+		NewProfile("1,1,0,1,1,1,3,3,3");
+		Play.Run("click Start Racing", "click Select Ship", "move 426 454");
+		Assert.True(Shows("locked bronze"));
+		Play.Run("move 456 454");
+		Assert.True(Shows("locked silver"));
 	}
 }

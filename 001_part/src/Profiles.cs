@@ -118,6 +118,7 @@ public class Profiles : MonoBehaviour {
                         SoundManager.instance.PlayMouseClick();
                         Globals.playerName = profileName[i];
                         Globals.profileID = i;
+                        Globals.QualityLevelNbr = PlayerPrefs.GetInt("p" + i + "quality", -1);
 
                         Globals.medals = ArrayPrefs.GetIntArray("p" + Globals.profileID + "medals", 0, Globals.mapNames.Length);
                         Application.LoadLevel("Menu_Free");

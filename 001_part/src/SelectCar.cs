@@ -138,7 +138,7 @@ public class SelectCar : MonoBehaviour {
         MusicManager.instance.PlayNextSong();
 		// The quality index chosen in Options is mapped through Qlevels right before the race
 		// loads, so menus keep their own level.
-		QualitySettings.currentLevel=Globals.Qlevels[Globals.QLevel];
+		QualitySettings.currentLevel=Globals.Qlevels[Mathf.Clamp(Globals.QLevel,0,5)];
         Application.LoadLevel(LevelToLoad);
     }
    

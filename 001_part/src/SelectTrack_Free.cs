@@ -178,8 +178,8 @@ public class SelectTrack_Free : MonoBehaviour {
 				// Hard tracks raise the bar per column. H1 needs bronze, H2 silver and H3 gold on
 				// every track before it.
 				if(mouseOverNumber == 0){
+					locked = false;
 					for(int i = 0; i < mapsInRow*2+mouseOverNumber; i++){
-						locked = false;
 						if(Globals.medals[i] < 1){
 							locked = true;
 						}
@@ -348,7 +348,7 @@ public class SelectTrack_Free : MonoBehaviour {
 		MusicManager.instance.PlayNextSong();
 		
         // The quality level applies only from here on, so the menu keeps its own setting.
-        QualitySettings.currentLevel = Globals.Qlevels[Globals.QLevel];
+        QualitySettings.currentLevel = Globals.Qlevels[Mathf.Clamp(Globals.QLevel,0,5)];
 		
 		Application.LoadLevel(Globals.mapNames[Globals.CurrentLevel]);
 	}

@@ -154,6 +154,11 @@ public class Ship : MonoBehaviour {
 		}
 	}
 	
+	// The player's ship is driven by the player's axes at each physics step.
+	protected virtual void FixedUpdate(){
+		DoPhysics(Input.GetAxis("Vertical"), Input.GetAxis("Horizontal"));
+	}
+
 	// physics e.a.
 	public void DoPhysics(float acceleration, float steering){
 		accel = acceleration;
@@ -277,6 +282,7 @@ public class Ship : MonoBehaviour {
 			fc.asymptoteValue = 1000;
 			fc.stiffness = 0.015f + Mathf.Clamp(((groundedCounterCurve.Evaluate(groundedCounter) * 0.25f) -
 							(slipCurve.Evaluate(Mathf.Abs(travelDirection))) * 0.2f), 0, 1);
+			col[i].forwardFriction = fc;
 		}
 		// Reset so the next step's collision callbacks must set it again.
 		touching = false;
