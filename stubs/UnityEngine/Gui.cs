@@ -1,7 +1,6 @@
 // Stands in for the Unity engine: immediate-mode GUI, events and input. Controls react to the
 // event of the pass in which they are called, and record themselves on the Repaint pass.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine {
 
