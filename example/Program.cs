@@ -55,7 +55,7 @@ public static class Program {
 				return true;
 			}
 			Engine.keysDown.Add(key);
-			Engine.Frame(new Event { type = EventType.KeyDown, keyCode = key });
+			Engine.Frame(new Event { type = EventType.KeyDown });
 			break;
 		case "axis":
 			Engine.axes[words[1]] = float.Parse(words[2], CultureInfo.InvariantCulture);

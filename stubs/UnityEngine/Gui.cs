@@ -12,7 +12,6 @@ namespace UnityEngine {
 		public static Event current;
 		public EventType type;
 		public Vector2 mousePosition;
-		public KeyCode keyCode;
 		public char character;
 	}
 

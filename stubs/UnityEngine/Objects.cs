@@ -114,7 +114,6 @@ namespace UnityEngine {
 			Engine.objects.Add(this);
 		}
 
-		public GameObject gameObject { get { return this; } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
