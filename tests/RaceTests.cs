@@ -69,7 +69,7 @@ public class RaceTests {
 		Assert.InRange(v.z, 10, 16);
 		Assert.Equal(0, v.x, 3);
 
-		// The push of the frame before the exit still applies at the next physics step.
+		// Once the ship's last collider is out, the pad pushes no more.
 		pad.SendMessage("OnTriggerExit", wheel);
 		Play.Run("wait 1");
 		v = ship.rigidbody.velocity;

@@ -37,7 +37,7 @@ public class ReplayTests {
 		Assert.Equal("01:12:500", info.time);
 		Assert.Equal(72.5f, info.laptime);
 
-		Assert.Equal(0, ReplayImporter.GetReplayInfo("<name>Bo</name><time>1:12.5</time>").laptime);
+		Assert.Equal(72.5f, ReplayImporter.GetReplayInfo("<name>Bo</name><time>1:12.500</time>").laptime);
 	}
 
 	[Fact]

@@ -108,8 +108,8 @@ public class RecordRoute : MonoBehaviour
 			route = new List<RoutePoint>();
 		}
 		ClearRoute ();
-		// The parser returns a new list, and null for empty text, so route can end up null.
-		route = ReplayImporter.ParseReplay(text);
+		// The parser returns a new list, and null for empty text, which leaves the route empty.
+		route = ReplayImporter.ParseReplay(text) ?? route;
 	}
 
 

@@ -12,8 +12,7 @@ public class ReplayImporter {
 	}
 	
 	/// <summary>
-	/// Reads player name and time from the tag text; it expects three colon-separated parts in the
-	/// time.
+	/// Reads player name and time from the tag text; it takes the time as mm:ss:fff or as m:ss.fff.
 	/// </summary>
 	public static ReplayInfo GetReplayInfo(string text){
 		ReplayInfo replayInfo = new ReplayInfo();
@@ -33,7 +32,10 @@ public class ReplayImporter {
 		//we have lap 000:00.00, the right float conversion is in seconds, with decimals
 		string[] split = time.Split(':');
 		//00:12:12
-		if(split.Length != 3){
+		if(split.Length == 2){
+			// m:ss.fff, as ReplayUtility shows a lap time: "1:12.500" gives 72.5 seconds.
+			replayInfo.laptime = int.Parse(split[0]) * 60 + float.Parse(split[1], CultureInfo.InvariantCulture);
+		}else if(split.Length != 3){
 			Debug.Log("invalid time in replay file");
 		}else{
 			// The three parts are minutes, seconds and milliseconds, e.g. "01:12:500" gives 72.5

@@ -124,9 +124,9 @@ public class SelectCar : MonoBehaviour {
             // 45%.
             int progress = (int)(Application.GetStreamProgressForLevel(LevelToLoad) * 100f);
             GUI.Label(new Rect(menuRect.x + menuRect.width / 2 - 60, menuRect.y + 240, 250, 40), "loading " + progress + "%");
-            // The scene loads only once its streamed data is available; until then the label is
-            // redrawn on each GUI pass.
-            if (Application.CanStreamedLevelBeLoaded(LevelToLoad))
+            // The scene loads only once its streamed data is available, on the frame's one repaint
+            // pass, so it is loaded once; until then the label is redrawn on each GUI pass.
+            if (Event.current.type == EventType.Repaint && Application.CanStreamedLevelBeLoaded(LevelToLoad))
             {
                 PlayLevel();
             }

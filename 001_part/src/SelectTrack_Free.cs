@@ -335,7 +335,8 @@ public class SelectTrack_Free : MonoBehaviour {
 			GUI.Label (new Rect (menuRect.x + menuRect.width/2 - 60, menuRect.y + 240, 250, 40), "loading " + progress + "%");
 			
 			
-			if(Application.CanStreamedLevelBeLoaded(Globals.mapNames[Globals.CurrentLevel])){
+			// Only the repaint pass loads, as it comes once a frame.
+			if(Event.current.type == EventType.Repaint && Application.CanStreamedLevelBeLoaded(Globals.mapNames[Globals.CurrentLevel])){
 				PlayLevel();	
 			}
 

@@ -224,9 +224,9 @@ public class Ship : MonoBehaviour {
 			travelDirection = Vector3.Dot(VelocityNormalised, transform.forward);
 			if((travelDirection < 0 && accel < 0) ||
 			   (travelDirection >= 0 && accel >= 0)){
-				// In the air the speed fraction is scaled by travelDirection, so a sideways drift
+				// In the air the speed fraction is scaled by travelDirection's size, so a sideways drift
 				// reads as slow and gets more thrust.
-				inputStrength = accelCurve.Evaluate(rigidbody.velocity.magnitude / maxSpeed * travelDirection);
+				inputStrength = accelCurve.Evaluate(rigidbody.velocity.magnitude / maxSpeed * Mathf.Abs(travelDirection));
 				if(travelDirection < 0) inputStrength *= 0.65f;
 				rigidbody.AddRelativeForce(Vector3.forward * accel * inputStrength * enginespeedAir);
 			}else{

@@ -49,8 +49,8 @@ public class ShipSelect : MonoBehaviour {
 	void Update () {
 		if(timerOn){
 			// At SpaceBetween / maxTime per second for maxTime seconds, the row moves one slot:
-			// 1.8 units in 1.1 s.
-			transform.Translate(Vector3.right*dir*(SpaceBetween/maxTime)*Time.deltaTime, Space.Self);
+			// 1.8 units in 1.1 s. The last frame's step stops at maxTime.
+			transform.Translate(Vector3.right*dir*(SpaceBetween/maxTime)*Mathf.Min(Time.deltaTime, maxTime - timer), Space.Self);
 			timer += Time.deltaTime;
 			
 			if(timer > maxTime)

@@ -6,6 +6,7 @@ using UnityEngine;
 public class SpeedBoost : MonoBehaviour
 {
 	bool boosting = false;
+	int collidersInside = 0;
 	GameObject player;
 	AnimationCurve accelCurve;
 	float maxSpeed;
@@ -24,7 +25,7 @@ public class SpeedBoost : MonoBehaviour
 		boosting = false;
 	}
 
-	void Update(){
+	void FixedUpdate(){
 		if(boosting){
 			maxSpeed	= player.GetComponent<Ship>().maxSpeed;
 			float changingForce = Mathf.Clamp(player.rigidbody.velocity.magnitude / (maxSpeed * 0.95f), 0,1);
@@ -37,6 +38,7 @@ public class SpeedBoost : MonoBehaviour
 		// replay the boost sound.
 		if((col.transform.root.gameObject).name == "Ship"){
 			boosting = true;
+			collidersInside++;
 			player = col.transform.root.gameObject;
 			if (SoundManager.instance != null) {
 				SoundManager.instance.PlaySpeedBoost();
@@ -46,7 +48,9 @@ public class SpeedBoost : MonoBehaviour
 	
 	void OnTriggerExit(Collider col) {
 		if((col.transform.root.gameObject).name == "Ship"){
-			boosting = false;
+			collidersInside--;
+			// The push goes on while any of the ship's colliders is still inside.
+			if(collidersInside == 0) boosting = false;
 		}
 	}
 }
