@@ -21,7 +21,7 @@ public class SmoothFollow : MonoBehaviour {
 	public Quaternion tempRot;
 	public Quaternion tempRot2;
 	
-	public System.Object meshRenderers = null;
+	public Component[] meshRenderers = null;
 	public bool On = true;
 	public Vector3 velocityVector;
 	public float angleRad;
@@ -48,12 +48,8 @@ public class SmoothFollow : MonoBehaviour {
 	public virtual void  SetBallRender (bool onoroff ){
 		// The renderers are toggled only when the state changes, not on every frame.
 		if(On != onoroff){
-			{
-				System.Collections.IEnumerator iterator1 = ((System.Collections.IEnumerable)meshRenderers).GetEnumerator();
-				while(iterator1.MoveNext()){
-					MeshRenderer meshRenderer = (MeshRenderer)iterator1.Current;
-					meshRenderer.enabled=onoroff;
-				}
+			foreach(MeshRenderer meshRenderer in meshRenderers){
+				meshRenderer.enabled=onoroff;
 			}
 			On=onoroff;
 		}
@@ -101,7 +97,6 @@ public class SmoothFollow : MonoBehaviour {
 			
 			// Calculate the current rotation angles
 			var wantedRotationAngle = angleDeg;
-			var wantedquat = Quaternion.Euler(0, wantedRotationAngle, 0);
 			
 			var currentRotationAngle  = transform.eulerAngles.y;
 			currentRotationAngle = Mathf.LerpAngle (currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
